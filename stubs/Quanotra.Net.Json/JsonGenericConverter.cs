@@ -27,6 +27,7 @@ public sealed class JsonGenericConverter : JsonConverterFactory
 {
     public JsonGenericConverter(JsonGenericConverterNullability nullability)
     {
+        // None, the one setting that exists, leaves nulls to System.Text.Json: nothing to keep.
     }
 
     public override bool CanConvert(Type typeToConvert)
