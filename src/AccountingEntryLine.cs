@@ -94,6 +94,7 @@ public sealed class AccountingEntryLine : IEquatable<AccountingEntryLine>
                 && this.CostAccountingInfo == other.CostAccountingInfo
                 && this.AccountingGroup == other.AccountingGroup
                 && this.AccountingPeriod == other.AccountingPeriod
+                && this.AccountingReference == other.AccountingReference
                 && this.SourceCorrelationId == other.SourceCorrelationId;
         }
     }

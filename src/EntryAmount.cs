@@ -100,7 +100,7 @@ public sealed class EntryAmount : IEquatable<EntryAmount>
 
     public EntryAmount ChangeSign()
     {
-        return new EntryAmount(this.Value.HasValue ? -this.Value.Value : 0m,
+        return new EntryAmount(this.Value.HasValue ? -this.Value.Value : null,
                                -this.ValueForeignCurrency, this.ForeignCurrency);
     }
 

@@ -34,6 +34,8 @@ public class AccountingEntryLineTests
              swapped.AccountingPeriod, swapped.AccountingReference, swapped.SourceCorrelationId.Value));
         Assert.NotEqual(line, swapped);
         Assert.Equal(line, swapped.Swap());
+        Assert.NotEqual(line, new AccountingEntryLine(new AccountId("3200"), AccountingEntryLineOperation.Credit, "Sale",
+            EntryAmount.Parse("100/90/EUR"), new EntryVatDetails("V81", 8.1m, 7.5m), "K1", "G1", "P1", "R2", new CorrelationId("l-1")));
     }
 
     [Fact]

@@ -27,6 +27,7 @@ public class EntryAmountTests
     {
         Assert.Equal("-12.5", EntryAmount.Parse("12.5").ChangeSign().ToString());
         Assert.Equal("-100/-90/EUR", EntryAmount.Parse("100/90/EUR").ChangeSign().ToString());
+        Assert.Equal("*/-90/EUR", EntryAmount.Parse("*/90/EUR").ChangeSign().ToString());
     }
 
     [Fact]
