@@ -53,8 +53,6 @@ public sealed class AccountingEntryLine : IEquatable<AccountingEntryLine>
 
     public AccountingEntryLine Swap()
     {
-        var accountId = this.AccountId;
-
         var operation = this.Operation switch
         {
             AccountingEntryLineOperation.Debit => AccountingEntryLineOperation.Credit,
@@ -66,7 +64,7 @@ public sealed class AccountingEntryLine : IEquatable<AccountingEntryLine>
         var vat    = this.Vat?.ChangeSign();
 
         return new AccountingEntryLine(
-            accountId,
+            this.AccountId,
             operation,
             this.BookingText,
             amount,

@@ -9,16 +9,12 @@ public static class BacchusSerializer
     public static byte[] SerializeToUtf8Bytes<T>(T item, bool indented = true)
     {
         var options = JsonSupport.GetDefaultSerializerOptions(indented);
-        var bytes = JsonSerializer.SerializeToUtf8Bytes(item, options);
-
-        return bytes;
+        return JsonSerializer.SerializeToUtf8Bytes(item, options);
     }
 
     public static T DeserializeFromUtf8<T>(ReadOnlySpan<byte> utf8Json)
     {
-        var options = BacchusSerializer.DeserializerOptions;
-
-        T? item = JsonSerializer.Deserialize<T>(utf8Json, options);
+        T? item = JsonSerializer.Deserialize<T>(utf8Json, BacchusSerializer.DeserializerOptions);
 
         if (item == null)
         {

@@ -38,9 +38,7 @@ public sealed class EntryIdIndexesConverter : JsonConverter<EntryIdIndexes>
     {
         if (value.Count == 1)
         {
-            var o = value.GetSingleValue();
-            var s = o.ToString(CultureInfo.InvariantCulture);
-            writer.WriteRawValue(s);
+            writer.WriteRawValue(value.GetSingleValue().ToString(CultureInfo.InvariantCulture));
         }
         else
         {
